@@ -28,8 +28,10 @@ namespace UnityEngine
 
 	public static class Time
 	{
+		static readonly DateTime start = System.Diagnostics.Process.GetCurrentProcess ().StartTime;
+
 		public static float realtimeSinceStartup {
-			get { return (float)(DateTime.Now - System.Diagnostics.Process.GetCurrentProcess ().StartTime).TotalSeconds; }
+			get { return (float)(DateTime.Now - start).TotalSeconds; }
 		}
 	}
 
