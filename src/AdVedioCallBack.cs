@@ -26,6 +26,10 @@ public class AdVedioCallBack : MonoBehaviour
 			}
 		}
 		
+		if(null != callback_Bool){
+			callback_Bool(false);
+			callback_Bool = null;
+		}
 	}
 	
 	public void SetCallback(System.Action<bool> action){

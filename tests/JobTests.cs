@@ -72,7 +72,7 @@ public class JobTests
 	}
 
 	[Fact]
-	public void VideoCallsItsCallbackOnceWithTrueWhenWatchedToTheEnd (){
+	public void VideoCallsItsCallbackOnceWithItsResult (){
 		var results = new List<bool> ();
 		AdVedioCallBack.Instance.SetCallback (results.Add);
 		ads.ShowVideoAd ("1");
@@ -80,8 +80,8 @@ public class JobTests
 		Assert.Equal (new[] { true }, results);
 		AdVedioCallBack.Instance.SetCallback (results.Add);
 		UnityPlayer.UnitySendMessage ("AdVedioCallBack", "handleResult", "0");
-		UnityPlayer.UnitySendMessage ("AdVedioCallBack", "handleResult", "");
-		Assert.Single (results);
+		ads.ShowVideoAd ("1");
+		Assert.Equal (new[] { true, false }, results);
 	}
 
 	[Fact]
