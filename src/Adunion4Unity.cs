@@ -3,14 +3,14 @@ using UnityEngine.UI;
 
 public class Adunion4Unity
 {
-	private readonly string AdndroidAdPackageName = "com.sdkUnityC.UnityApiNovC";
+	private readonly string AndroidAdClassName = "com.sdkUnityC.UnityApiNovC";
 	private readonly string UnityPlayerName = "com.unity3d.player.UnityPlayer";
 	private readonly string AndroidPayClassName = "pay.unity.UnityPayNovC";
 
 	private static Adunion4Unity mInstance;
 	private AndroidJavaClass mAndroidAdClass;
 	private AndroidJavaClass mAndroidPayClass;
-	private AndroidJavaObject mAdnroidGameObj;
+	private AndroidJavaObject mAndroidGameObj;
 	private AndroidJavaObject mActivity;
 	public static Adunion4Unity Instance {
 		get {
@@ -28,7 +28,7 @@ public class Adunion4Unity
 		
 		if(null == mAndroidAdClass)
 		{
-			mAndroidAdClass = new AndroidJavaClass(AdndroidAdPackageName);
+			mAndroidAdClass = new AndroidJavaClass(AndroidAdClassName);
 		}
 		
 		if(null == mAndroidPayClass){
