@@ -17,8 +17,7 @@ public class AdPayCallback : MonoBehaviour
 	public void handleResult(string result){
 		Debug.Log("+++AdPayCallback handleResult: " + result);
 		if (!string.IsNullOrEmpty (result)) {
-			string key = result;		
-			string[] rets = key.Split(',');
+			string[] rets = result.Split(',');
 			if (rets[0].Equals("1")) {
 				Debug.Log("+++AdPayCallback payid : " + rets[1]);
 				Debug.Log("+++AdPayCallback payStr : " + rets[2]);

@@ -16,8 +16,7 @@ public class AdVedioCallBack : MonoBehaviour
 	public void handleResult(string result){
 		Debug.Log("+++AdVedioCallBack handleResult: " + result);
 		if (!string.IsNullOrEmpty (result)) {
-			int ret = int.Parse(result);
-			if (ret == 1) {
+			if (int.Parse(result) == 1) {
 				Debug.Log ("+++AdVedioCallBack");
 				if(null != callback_Bool){
 					callback_Bool(true);

@@ -147,8 +147,7 @@ public class Adunion4Unity
 	}
 
 	public void ShowVideoRewardDlg(int gold){
-		string str = string.Format ("Congratulations! Get a double rewards, Gold: {0}", gold*2) ;
-		Toast (str);
+		Toast (string.Format ("Congratulations! Get a double rewards, Gold: {0}", gold*2));
 		
 	}
 	
